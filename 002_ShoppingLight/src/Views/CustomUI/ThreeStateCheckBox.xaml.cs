@@ -1,0 +1,179 @@
+using System;
+using System.Windows.Input;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ShoppingLight.Views.CustomUI {
+	/// <summary>
+	/// Holds the check state and one color per state as bindable properties. StateChanged is raised
+	/// only by TriggerStateChanged, never by assigning CheckState.
+	/// </summary>
+	public class ThreeStateCheckBox : View {
+
+		/// <summary>
+		/// Every property here binds TwoWay by default, so a bound source also receives values that
+		/// are set on the control.
+		/// </summary>
+		public static BindableProperty OutlineColorPorperty = BindableProperty.Create(
+			propertyName:   "OutlineColor",
+			returnType:     typeof(Color),
+			declaringType:  typeof(ThreeStateCheckBox),
+			defaultValue:   Color.Magenta,
+			defaultBindingMode: BindingMode.TwoWay);
+
+		public Color OutlineColor {
+			get => ( Color ) GetValue( OutlineColorPorperty );
+			set => SetValue( OutlineColorPorperty, value );
+		}
+
+		public static BindableProperty SuccessOutlineColorPorperty = BindableProperty.Create(
+			propertyName:   "SuccessOutlineColor",
+			returnType:     typeof(Color),
+			declaringType:  typeof(ThreeStateCheckBox),
+			defaultValue:   Color.Magenta,
+			defaultBindingMode: BindingMode.TwoWay);
+
+		public Color SuccessOutlineColor {
+			get => ( Color ) GetValue( SuccessOutlineColorPorperty );
+			set => SetValue( SuccessOutlineColorPorperty, value );
+		}
+
+		public static BindableProperty FailOutlineColorPorperty = BindableProperty.Create(
+			propertyName:   "FailOutlineColor",
+			returnType:     typeof(Color),
+			declaringType:  typeof(ThreeStateCheckBox),
+			defaultValue:   Color.Magenta,
+			defaultBindingMode: BindingMode.TwoWay);
+
+		public Color FailOutlineColor {
+			get => ( Color ) GetValue( FailOutlineColorPorperty );
+			set => SetValue( FailOutlineColorPorperty, value );
+		}
+
+		public static BindableProperty NeutralInnerColorPorperty = BindableProperty.Create(
+			propertyName:   "NeutralInnerColor",
+			returnType:     typeof(Color),
+			declaringType:  typeof(ThreeStateCheckBox),
+			defaultValue:   Color.Transparent,
+			defaultBindingMode: BindingMode.TwoWay);
+
+		public Color NeutralInnerColor {
+			get => ( Color ) GetValue( NeutralInnerColorPorperty );
+			set => SetValue( NeutralInnerColorPorperty, value );
+		}
+
+		public static BindableProperty SuccessInnerColorPorperty = BindableProperty.Create(
+			propertyName:   "SuccessInnerColor",
+			returnType:     typeof(Color),
+			declaringType:  typeof(ThreeStateCheckBox),
+			defaultValue:   Color.Transparent,
+			defaultBindingMode: BindingMode.TwoWay);
+
+		public Color SuccessInnerColor {
+			get => ( Color ) GetValue( SuccessInnerColorPorperty );
+			set => SetValue( SuccessInnerColorPorperty, value );
+		}
+
+		public static BindableProperty SuccessMarkColorPorperty = BindableProperty.Create(
+			propertyName:   "SuccessMarkColor",
+			returnType:     typeof(Color),
+			declaringType:  typeof(ThreeStateCheckBox),
+			defaultValue:   Color.Green,
+			defaultBindingMode: BindingMode.TwoWay);
+
+		public Color SuccessMarkColor {
+			get => ( Color ) GetValue( SuccessMarkColorPorperty );
+			set => SetValue( SuccessMarkColorPorperty, value );
+		}
+
+		public static BindableProperty FailInnerColorPorperty = BindableProperty.Create(
+			propertyName:   "FailInnerColor",
+			returnType:     typeof(Color),
+			declaringType:  typeof(ThreeStateCheckBox),
+			defaultValue:   Color.Transparent,
+			defaultBindingMode: BindingMode.TwoWay);
+
+		public Color FailInnerColor {
+			get => ( Color ) GetValue( FailInnerColorPorperty );
+			set => SetValue( FailInnerColorPorperty, value );
+		}
+
+		public static BindableProperty FailMarkColorPorperty = BindableProperty.Create(
+			propertyName:   "FailMarkColor",
+			returnType:     typeof(Color),
+			declaringType:  typeof(ThreeStateCheckBox),
+			defaultValue:   Color.Magenta,
+			defaultBindingMode: BindingMode.TwoWay);
+
+		public Color FailMarkColor {
+			get => ( Color ) GetValue( FailMarkColorPorperty );
+			set => SetValue( FailMarkColorPorperty, value );
+		}
+
+		/// <summary>
+		/// A new checkbox starts as Neutral until a binding or caller sets another state.
+		/// </summary>
+		public static BindableProperty CheckStateProperty = BindableProperty.Create(
+			propertyName:   "CheckState",
+			returnType:     typeof( CheckState ),
+			declaringType:  typeof( ThreeStateCheckBox ),
+			defaultValue:   CheckState.Neutral,
+			defaultBindingMode: BindingMode.TwoWay);
+
+		public CheckState CheckState {
+			get => ( CheckState ) GetValue( CheckStateProperty );
+			set => SetValue( CheckStateProperty, value );
+		}
+
+		public static BindableProperty CommandProperty = BindableProperty.Create(
+			propertyName: "Command",
+			returnType: typeof(ICommand),
+			declaringType: typeof(ThreeStateCheckBox),
+			defaultValue: null,
+			defaultBindingMode: BindingMode.TwoWay );
+
+		public ICommand Command {
+			get => ( ICommand ) GetValue( CommandProperty );
+			set => SetValue( CommandProperty, value );
+		}
+
+		public static BindableProperty CommandParameterProperty =  BindableProperty.Create(
+			propertyName:       "CommandParameter",
+			returnType:         typeof( object ),
+			declaringType:      typeof( ThreeStateCheckBox ),
+			defaultValue:       null,
+			defaultBindingMode: BindingMode.TwoWay );
+
+		public object CommandParameter {
+			get => GetValue( CommandParameterProperty );
+			set => SetValue( CommandParameterProperty, value);
+		}
+
+		/// <summary>
+		/// Returns the next state without assigning it; the caller must set CheckState. It steps
+		/// the underlying value and wraps after 2, e.g. 2 + 1 = 3, minus 3 gives 0, so the cycle
+		/// only works if the three states are numbered 0 to 2.
+		/// </summary>
+		protected CheckState NextState() {
+
+			var state = ( byte ) CheckState;
+
+			state++;
+			if( state > 2 ) state -= 3;
+
+			return ( CheckState )state;
+		}
+
+		/// <summary>
+		/// The event args carry the current CheckState, so assign the new state before calling
+		/// this.
+		/// </summary>
+		public void TriggerStateChanged() {
+
+			StateChanged?.Invoke( this, new CheckStateChangedEventArgs( CheckState ) );
+		}
+
+		public event EventHandler<CheckStateChangedEventArgs> StateChanged;
+
+	} // ThreeStateCheckBox
+} // ShoppingLight.Views.CustomUI
