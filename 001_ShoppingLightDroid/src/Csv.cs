@@ -9,7 +9,7 @@ namespace ShoppingLight.Droid
 {
     public class Csv : ICsv
     {
-        public void Create(string FileName)
+        public void CreateIfNotExists(string FileName)
         {
             string FolderPath = LocalDataDirectory();
 
@@ -25,11 +25,16 @@ namespace ShoppingLight.Droid
             }
         }
 
+        public void CreateDirectoryIfNotExists()
+        {
+            Directory.CreateDirectory(LocalDataDirectory());
+        }
+
         public string LocalDataDirectory()
         {
             string FolderPath = Android.OS.Environment.ExternalStorageDirectory.AbsolutePath;
             // Builds the app's data folder under external storage from the package name; the
-            // folder itself is not created here.
+            // folder itself is created by CreateDirectoryIfNotExists.
             string FileDirectory = System.IO.Path.Combine(FolderPath, "Android/data", AppInfo.PackageName);
             return FileDirectory;
         }

@@ -9,6 +9,7 @@ namespace ShoppingLight
         public static User CurrentUser { get; set; } = null;
         public static ShoppingListDataStore ShoppingListStore { get; private set; }
         public static ShoppingListItemDataStore ShoppingListItemStore { get; private set; }
+        public static UserDataStore UserStore { get; private set; }
 
         /// <summary>
         /// Has no setter, so this one instance lasts for the whole app.
@@ -21,6 +22,7 @@ namespace ShoppingLight
             // already exist when AppShell's pages are built.
             ShoppingListStore = new ShoppingListDataStore();
             ShoppingListItemStore = new ShoppingListItemDataStore();
+            UserStore = new UserDataStore();
             SettingsDataStore.LoadSettings();
 
             InitializeComponent();

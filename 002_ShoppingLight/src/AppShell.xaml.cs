@@ -18,7 +18,7 @@ namespace ShoppingLight
             // it does.
             FI_Lists.Title = Translate.AsSettings(EObject.Shell_ShoppingList);
             FI_Settings.Title = Translate.AsSettings(EObject.Shell_Settings);
-
+            MI_LogIn.Text = Translate.AsSettings(App.CurrentUser == null ? EObject.Shell_LogIn : EObject.Shell_LogOut);
         }
 
         public void Refresh()
@@ -34,6 +34,26 @@ namespace ShoppingLight
 
             FI_Lists.Title = Translate.AsSettings(EObject.Shell_ShoppingList);
             FI_Settings.Title = Translate.AsSettings(EObject.Shell_Settings);
+            MI_LogIn.Text = Translate.AsSettings(App.CurrentUser == null ? EObject.Shell_LogIn : EObject.Shell_LogOut);
+        }
+
+        /// <summary>
+        /// Logs out while someone is logged in; else opens the log-in and register views.
+        /// </summary>
+        private async void MI_LogIn_Clicked(object sender, System.EventArgs e)
+        {
+            if (App.CurrentUser != null)
+            {
+                App.CurrentUser = null;
+                Refresh();
+                return;
+            }
+
+            await Navigation.PushAsync(new ContentPage
+            {
+                Title = Translate.AsSettings(EObject.Shell_LogIn),
+                Content = new StackLayout { Children = { new LoginPage(), new RegisterPage() } }
+            });
         }
     }
 }

@@ -41,8 +41,8 @@ namespace ShoppingLight.Services
             records = new List<Record>();
             this.FileName = FileName; 
             // SetLastId runs as a continuation of LoadItems, so it sees the records that a derived
-            // LoadItems has filled in.
-            LoadItems().ContinueWith(t => { SetLastId(); });
+            // LoadItems has filled in, and synchronously, so the ids are set before the first add.
+            LoadItems().ContinueWith(t => { SetLastId(); }, TaskContinuationOptions.ExecuteSynchronously);
         }
 
         /// <summary>
@@ -112,11 +112,12 @@ namespace ShoppingLight.Services
             return await Task.FromResult(records.FirstOrDefault(row => row.Id == id));
         }
         /// <summary>
-        /// Filters items asynchronously with a condition
+        /// Filters items asynchronously with a condition. The matches are taken at once, so a
+        /// caller may change them and then update them.
         /// </summary>
         public async Task<IEnumerable<Record>> GetItemsWhere(Func<Record, bool> predicate)
         {
-            return await Task.FromResult(records.Where(predicate));
+            return await Task.FromResult(records.Where(predicate).ToList());
         }
         /// <summary>
         /// Returns a list of items asynchronously
@@ -205,6 +206,14 @@ namespace ShoppingLight.Services
                 File.Create(filename).Close();
             }
             return Task.CompletedTask;
+        }
+        /// <summary>
+        /// The fields of each record in the file, for a derived LoadItems to read back.
+        /// </summary>
+        protected IEnumerable<IDictionary<string, string>> ReadStoredRecords()
+        {
+            var filename = Path.Combine(FileSystem.AppDataDirectory, FileName);
+            return File.ReadAllLines(filename, Encoding.UTF8).Where(line => line.Length > 0).Select(Record.ReadFields);
         }
     }
 }

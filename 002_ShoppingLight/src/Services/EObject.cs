@@ -27,6 +27,11 @@ namespace ShoppingLight.Services
         Common_Cancel,
         Common_Accept,
         Common_Question,
-        Common_InputError
+        Common_InputError,
+        User_Register,
+        User_Name,
+        User_Password,
+        User_ErrorNameTaken,
+        User_ErrorWrongLogin
     }
 }

@@ -6,9 +6,7 @@ using ShoppingLight.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ShoppingLight.Views.CustomUI;
-using ShoppingLight.Extensions;
 using ShoppingLight.Services;
-using ShoppingLight.Views.CustomUI.Models;
 
 namespace ShoppingLight.Views
 {

@@ -1,4 +1,3 @@
-using ShoppingLight.Extensions;
 using ShoppingLight.Models;
 using ShoppingLight.Services;
 using ShoppingLight.ViewModels;

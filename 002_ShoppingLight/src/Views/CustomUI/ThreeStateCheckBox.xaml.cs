@@ -149,6 +149,25 @@ namespace ShoppingLight.Views.CustomUI {
 			set => SetValue( CommandParameterProperty, value);
 		}
 
+		public ThreeStateCheckBox() {
+
+			GestureRecognizers.Add( new TapGestureRecognizer { Command = new Command( OnTapped ) } );
+		}
+
+		/// <summary>
+		/// A tap steps the state, skipping StrikeThrough while three states are off, then tells
+		/// StateChanged and Command.
+		/// </summary>
+		private void OnTapped() {
+
+			CheckState = NextState();
+			if( CheckState == CheckState.StrikeThrough && !App.Settings.UseThreeState ) CheckState = NextState();
+
+			TriggerStateChanged();
+
+			if( Command?.CanExecute( CommandParameter ) == true ) Command.Execute( CommandParameter );
+		}
+
 		/// <summary>
 		/// Returns the next state without assigning it; the caller must set CheckState. It steps
 		/// the underlying value and wraps after 2, e.g. 2 + 1 = 3, minus 3 gives 0, so the cycle

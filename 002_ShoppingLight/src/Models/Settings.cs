@@ -1,0 +1,10 @@
+using ShoppingLight.Services;
+
+namespace ShoppingLight.Models
+{
+    public class Settings
+    {
+        public ELanguage Language { get; set; }
+        public bool UseThreeState { get; set; }
+    }
+}
