@@ -15,8 +15,8 @@ using Xunit;
 namespace ShoppingLight.Tests
 {
     /// <summary>
-    /// Each test starts the app as Android does, on a data folder of its own, and acts as its user
-    /// the way PLAN.md sets out.
+    /// Each test starts the app as Android does, on a data folder of its own, and acts as its user:
+    /// a tap runs the bound command, prompts are answered in turn and alerts are collected.
     /// </summary>
     public abstract class AppTest : IDisposable
     {
