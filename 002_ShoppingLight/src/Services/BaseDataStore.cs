@@ -11,7 +11,8 @@ namespace ShoppingLight.Services
 {
     /// <summary>
     /// Keeps the records in memory and mirrors each change into a text file under the app data
-    /// directory, one StoreString line per record.
+    /// directory, one StoreString line per record. A record's line is found by "Id=n;", so that
+    /// id 1 does not match the line of id 12.
     /// </summary>
     public abstract class BaseDataStore : IDataStore<Record>
     {
@@ -57,7 +58,7 @@ namespace ShoppingLight.Services
             if (item.Id is { })
             {
                 // items already exists
-                if (fileContent.Contains($"Id={item.Id}"))
+                if (fileContent.Contains($"Id={item.Id};"))
                 {
                     // An id already found in the file is rejected and nothing is written.
                     return await Task.FromResult(false);
@@ -89,7 +90,7 @@ namespace ShoppingLight.Services
         {
             var filename = Path.Combine(FileSystem.AppDataDirectory, FileName);
             var fileContent = File.ReadAllText(filename);
-            var id_index = fileContent.IndexOf($"Id={id}");
+            var id_index = fileContent.IndexOf($"Id={id};");
             if (id_index == -1)
             {
                 return await Task.FromResult(false);
@@ -141,7 +142,7 @@ namespace ShoppingLight.Services
                 for (int i = 0; i < fileContent.Length; i++)
                 {
                     // Only the first line that contains the marker is replaced.
-                    if (fileContent[i].Contains($"Id={item.Id}"))
+                    if (fileContent[i].Contains($"Id={item.Id};"))
                     {
                         fileContent[i] = item.StoreString();
                         break;
@@ -178,7 +179,7 @@ namespace ShoppingLight.Services
                 // An id that no line contains gets no entry in the result.
                 for (int i = 0; i < fileContent.Length; i++)
                 {
-                    if (fileContent[i].Contains($"Id={item.Id}"))
+                    if (fileContent[i].Contains($"Id={item.Id};"))
                     {
                         var delItem = records.First(row => row.Id == item.Id);
                         records.Remove(delItem);

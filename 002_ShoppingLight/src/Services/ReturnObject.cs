@@ -48,7 +48,7 @@ namespace ShoppingLight.Services
         /// </summary>
         public override string ToString()
         {
-            return SuccessMap.ToString();
+            return string.Join(", ", SuccessMap);
         }
     }
 }

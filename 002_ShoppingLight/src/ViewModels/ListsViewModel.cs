@@ -92,7 +92,7 @@ namespace ShoppingLight.ViewModels
             string result = await AskTextFromUser( name, string.Empty, accept, cancel );
 
             // A null or empty answer is treated as cancel and no list is created.
-            if( string.IsNullOrEmpty( result ) ) return;
+            if( string.IsNullOrEmpty( result ) ) { IsBusy = false; return; }
 
             ShoppingList newItem = new ShoppingList {
                 Name = result
