@@ -14,7 +14,7 @@ namespace ShoppingLight.Views.CustomUI {
 		/// Every property here binds TwoWay by default, so a bound source also receives values that
 		/// are set on the control.
 		/// </summary>
-		public static BindableProperty OutlineColorPorperty = BindableProperty.Create(
+		public static BindableProperty OutlineColorProperty = BindableProperty.Create(
 			propertyName:   "OutlineColor",
 			returnType:     typeof(Color),
 			declaringType:  typeof(ThreeStateCheckBox),
@@ -22,11 +22,11 @@ namespace ShoppingLight.Views.CustomUI {
 			defaultBindingMode: BindingMode.TwoWay);
 
 		public Color OutlineColor {
-			get => ( Color ) GetValue( OutlineColorPorperty );
-			set => SetValue( OutlineColorPorperty, value );
+			get => ( Color ) GetValue( OutlineColorProperty );
+			set => SetValue( OutlineColorProperty, value );
 		}
 
-		public static BindableProperty SuccessOutlineColorPorperty = BindableProperty.Create(
+		public static BindableProperty SuccessOutlineColorProperty = BindableProperty.Create(
 			propertyName:   "SuccessOutlineColor",
 			returnType:     typeof(Color),
 			declaringType:  typeof(ThreeStateCheckBox),
@@ -34,11 +34,11 @@ namespace ShoppingLight.Views.CustomUI {
 			defaultBindingMode: BindingMode.TwoWay);
 
 		public Color SuccessOutlineColor {
-			get => ( Color ) GetValue( SuccessOutlineColorPorperty );
-			set => SetValue( SuccessOutlineColorPorperty, value );
+			get => ( Color ) GetValue( SuccessOutlineColorProperty );
+			set => SetValue( SuccessOutlineColorProperty, value );
 		}
 
-		public static BindableProperty FailOutlineColorPorperty = BindableProperty.Create(
+		public static BindableProperty FailOutlineColorProperty = BindableProperty.Create(
 			propertyName:   "FailOutlineColor",
 			returnType:     typeof(Color),
 			declaringType:  typeof(ThreeStateCheckBox),
@@ -46,11 +46,11 @@ namespace ShoppingLight.Views.CustomUI {
 			defaultBindingMode: BindingMode.TwoWay);
 
 		public Color FailOutlineColor {
-			get => ( Color ) GetValue( FailOutlineColorPorperty );
-			set => SetValue( FailOutlineColorPorperty, value );
+			get => ( Color ) GetValue( FailOutlineColorProperty );
+			set => SetValue( FailOutlineColorProperty, value );
 		}
 
-		public static BindableProperty NeutralInnerColorPorperty = BindableProperty.Create(
+		public static BindableProperty NeutralInnerColorProperty = BindableProperty.Create(
 			propertyName:   "NeutralInnerColor",
 			returnType:     typeof(Color),
 			declaringType:  typeof(ThreeStateCheckBox),
@@ -58,11 +58,11 @@ namespace ShoppingLight.Views.CustomUI {
 			defaultBindingMode: BindingMode.TwoWay);
 
 		public Color NeutralInnerColor {
-			get => ( Color ) GetValue( NeutralInnerColorPorperty );
-			set => SetValue( NeutralInnerColorPorperty, value );
+			get => ( Color ) GetValue( NeutralInnerColorProperty );
+			set => SetValue( NeutralInnerColorProperty, value );
 		}
 
-		public static BindableProperty SuccessInnerColorPorperty = BindableProperty.Create(
+		public static BindableProperty SuccessInnerColorProperty = BindableProperty.Create(
 			propertyName:   "SuccessInnerColor",
 			returnType:     typeof(Color),
 			declaringType:  typeof(ThreeStateCheckBox),
@@ -70,11 +70,11 @@ namespace ShoppingLight.Views.CustomUI {
 			defaultBindingMode: BindingMode.TwoWay);
 
 		public Color SuccessInnerColor {
-			get => ( Color ) GetValue( SuccessInnerColorPorperty );
-			set => SetValue( SuccessInnerColorPorperty, value );
+			get => ( Color ) GetValue( SuccessInnerColorProperty );
+			set => SetValue( SuccessInnerColorProperty, value );
 		}
 
-		public static BindableProperty SuccessMarkColorPorperty = BindableProperty.Create(
+		public static BindableProperty SuccessMarkColorProperty = BindableProperty.Create(
 			propertyName:   "SuccessMarkColor",
 			returnType:     typeof(Color),
 			declaringType:  typeof(ThreeStateCheckBox),
@@ -82,11 +82,11 @@ namespace ShoppingLight.Views.CustomUI {
 			defaultBindingMode: BindingMode.TwoWay);
 
 		public Color SuccessMarkColor {
-			get => ( Color ) GetValue( SuccessMarkColorPorperty );
-			set => SetValue( SuccessMarkColorPorperty, value );
+			get => ( Color ) GetValue( SuccessMarkColorProperty );
+			set => SetValue( SuccessMarkColorProperty, value );
 		}
 
-		public static BindableProperty FailInnerColorPorperty = BindableProperty.Create(
+		public static BindableProperty FailInnerColorProperty = BindableProperty.Create(
 			propertyName:   "FailInnerColor",
 			returnType:     typeof(Color),
 			declaringType:  typeof(ThreeStateCheckBox),
@@ -94,11 +94,11 @@ namespace ShoppingLight.Views.CustomUI {
 			defaultBindingMode: BindingMode.TwoWay);
 
 		public Color FailInnerColor {
-			get => ( Color ) GetValue( FailInnerColorPorperty );
-			set => SetValue( FailInnerColorPorperty, value );
+			get => ( Color ) GetValue( FailInnerColorProperty );
+			set => SetValue( FailInnerColorProperty, value );
 		}
 
-		public static BindableProperty FailMarkColorPorperty = BindableProperty.Create(
+		public static BindableProperty FailMarkColorProperty = BindableProperty.Create(
 			propertyName:   "FailMarkColor",
 			returnType:     typeof(Color),
 			declaringType:  typeof(ThreeStateCheckBox),
@@ -106,8 +106,8 @@ namespace ShoppingLight.Views.CustomUI {
 			defaultBindingMode: BindingMode.TwoWay);
 
 		public Color FailMarkColor {
-			get => ( Color ) GetValue( FailMarkColorPorperty );
-			set => SetValue( FailMarkColorPorperty, value );
+			get => ( Color ) GetValue( FailMarkColorProperty );
+			set => SetValue( FailMarkColorProperty, value );
 		}
 
 		/// <summary>
