@@ -125,7 +125,7 @@ namespace ShoppingLight.ViewModels
 
             bool[] success       = new bool[2];
 
-            Task deletion = App.ShoppingListItemStore.DeleteItem( item.Id.Value ).ContinueWith(( t ) => { success[0] = (bool)t.Result; });
+            Task deletion = App.ShoppingListItemStore.DeleteItem( item.Id.Value ).ContinueWith(( t ) => { success[0] = t.Result; });
 
             success[1] = Items.Remove( item );
 

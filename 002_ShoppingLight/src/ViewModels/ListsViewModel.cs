@@ -128,7 +128,7 @@ namespace ShoppingLight.ViewModels
             // thread, hence every write is locked.
             List<bool> success = new List<bool>();
 
-            Task deletionOfList = App.ShoppingListStore.DeleteItem( shoppingList.Id.Value ).ContinueWith(( t ) => { lock( success ) { success.Add( (bool)t.Result ); } });
+            Task deletionOfList = App.ShoppingListStore.DeleteItem( shoppingList.Id.Value ).ContinueWith(( t ) => { lock( success ) { success.Add( t.Result ); } });
             Task deletionOfChilds = null;
 
             // For an empty list no child task is created, and the ?. below skips its wait.

@@ -90,7 +90,7 @@ namespace ShoppingLight.ViewModels
 			foreach (var item in items)
 				(item as ShoppingListItem).State = Views.CustomUI.CheckState.Neutral;
 
-			bool result = (await App.ShoppingListItemStore.UpdateItems(items)).Success; //better update all at ones, instead of one-by-one in a foreach loop
+			await App.ShoppingListItemStore.UpdateItems(items); //better update all at ones, instead of one-by-one in a foreach loop
 		}
 
 		public void OnAppearing()
