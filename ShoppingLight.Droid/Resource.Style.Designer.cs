@@ -9,7 +9,7 @@ namespace ShoppingLight.Droid {
 	/// </summary>
 	public partial class Resource {
 		
-		                        public partial class Style {
+		public partial class Style {
 			
 			static Style() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
